@@ -100,9 +100,9 @@ namespace Prognosis
          public Bosspart(Texture2D textureImage, Texture2D _poisonAnim, Vector2 position,
             Point frameSize, int collisionOffset, Point currentFrame,
             Point sheetSize, Vector2 speed, int millisecondsPerFrame,
-            string collisionCueName, int scoreValue, int healthValue,  string _bossType)
+            string collisionCueName, int scoreValue, int _healthValue,  string _bossType)
             : base(textureImage, position, frameSize, collisionOffset, currentFrame, sheetSize, speed,
-            millisecondsPerFrame, collisionCueName, scoreValue, healthValue)
+            millisecondsPerFrame, collisionCueName, scoreValue, _healthValue)
         {
             
            
@@ -117,8 +117,8 @@ namespace Prognosis
                     Vector2(0, 0), 500, "hitSound", 0, 0);
 
 
-            // Only vulnerable, radius and ghost are set on this instance. Unlisted types keep the
-            // field defaults.
+            // Sets vulnerable, radius, ghost and the per-type health. Unlisted types keep the field
+            // defaults and the health passed in.
             switch (bossType)
             {
                 case "Boss1 Body":

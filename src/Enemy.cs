@@ -2,7 +2,6 @@ using System;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Audio;
 using Microsoft.Xna.Framework.Content;
-using Microsoft.Xna.Framework.GamerServices;
 using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Input;
 using Microsoft.Xna.Framework.Media;
@@ -84,10 +83,10 @@ namespace Prognosis
 
         //Enemy Class Constructor
         public Enemy(Texture2D textureImage, Texture2D _poisonAnim, Vector2 position, Point frameSize,
-                     int collisionOffset, Point currentFrame, Point sheetSize, Vector2 speed,
-                     string collisionCueName, int scoreValue, int healthValue, string _enemyType)
-            : base(textureImage, position, frameSize, collisionOffset, currentFrame, sheetSize, speed,
-                     collisionCueName, scoreValue, healthValue)
+                     int collisionOffset, Point currentFrame, Point sheetSize, Vector2 _speed,
+                     string collisionCueName, int scoreValue, int _healthValue, string _enemyType)
+            : base(textureImage, position, frameSize, collisionOffset, currentFrame, sheetSize, _speed,
+                     collisionCueName, scoreValue, _healthValue)
         {
             this.enemyType = _enemyType;
             poisonAnimPos = this.position;
@@ -98,9 +97,7 @@ namespace Prognosis
                 new Point(100, 100), 10, new Point(0, 0), new Point(3, 2), new Vector2(0f, 0f),
                 200, "hitSound", 0, 0);
 
-            // Healths set here go to the parameter, not to the base field, so they only take
-            // effect if the base stores the value before this runs. The same goes for speed.X in
-            // the worm cases.
+            // Per-type XP and health replace what the caller passed; worms also get their speed.X.
             switch (enemyType)
             {
                 case "BLOB":
@@ -163,10 +160,10 @@ namespace Prognosis
 
         //Enemy Class Constructor 2
         public Enemy(Texture2D textureImage, Texture2D _poisonAnim, Vector2 position, Point frameSize,
-              int collisionOffset, Point currentFrame, Point sheetSize, Vector2 speed,
-              int millisecondsPerFrame, string collisionCueName, int scoreValue, int healthValue, string _enemyType)
+              int collisionOffset, Point currentFrame, Point sheetSize, Vector2 _speed,
+              int millisecondsPerFrame, string collisionCueName, int scoreValue, int _healthValue, string _enemyType)
             : base(textureImage, position, frameSize, collisionOffset, currentFrame,
-                    sheetSize, speed, millisecondsPerFrame, collisionCueName, scoreValue, healthValue)
+                    sheetSize, _speed, millisecondsPerFrame, collisionCueName, scoreValue, _healthValue)
         {
             this.enemyType = _enemyType;
             poisonAnimPos = this.position;
@@ -264,9 +261,12 @@ namespace Prognosis
             createEnemyBullet = false;
         }
 
+        /// <summary>
+        /// The cell bursts: with no health left it goes as a kill, with its explosion.
+        /// </summary>
         public void explode()
         {
-           
+            healthValue = 0;
         }
 
         /// <summary>

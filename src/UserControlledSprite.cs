@@ -806,6 +806,7 @@ namespace Prognosis
 
         private void playDead()
         {
+            spriteManager.gameOver();
         }
 
         public bool playLevelUpSound = false;
