@@ -25,15 +25,15 @@ namespace Prognosis
         Texture2D powerUpTexture;
         Texture2D obstacleTexture;
 
-        List<Enemy> enemyList = new List<Enemy>();
-        List<CrossHair> crossHairList = new List<CrossHair>();
-        List<AutomatedSprite> boneBulletList = new List<AutomatedSprite>();
-        List<AutomatedSprite> poisonBulletList = new List<AutomatedSprite>();
-        List<AutomatedSprite> enemyBulletList = new List<AutomatedSprite>();
-        List<Animation> explosionList = new List<Animation>();
-        List<PowerUp> powerUpList = new List<PowerUp>();
+        public List<Enemy> enemyList = new List<Enemy>();
+        public List<CrossHair> crossHairList = new List<CrossHair>();
+        public List<AutomatedSprite> boneBulletList = new List<AutomatedSprite>();
+        public List<AutomatedSprite> poisonBulletList = new List<AutomatedSprite>();
+        public List<AutomatedSprite> enemyBulletList = new List<AutomatedSprite>();
+        public List<Animation> explosionList = new List<Animation>();
+        public List<PowerUp> powerUpList = new List<PowerUp>();
         public List<Tile> obstacleList = new List<Tile>();
-        Boss boss;
+        public Boss boss;
 
         Cue bloodRayCue;
         Cue boss1RayCue;

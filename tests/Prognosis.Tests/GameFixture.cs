@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Reflection;
 using Microsoft.Xna.Framework;
+using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Input;
 using Prognosis;
 using Xunit;
@@ -81,6 +82,7 @@ namespace Prognosis.Tests
             Game.gameMenu.reset();
             Game.currentGameState = Game1.GameState.Start;
             Frames(160);
+            Player.hit = false;
             Press(Keys.Up);
             Press(Keys.Up);
         }
@@ -94,6 +96,38 @@ namespace Prognosis.Tests
             Press(Keys.Space);
             for (int i = 0; i < 4; i++)
                 Press(Keys.Space);
+        }
+
+        /// <summary>
+        /// Stage 1 past its schedule, with nothing in play, the player at (100, 225).
+        /// </summary>
+        public void QuietStage()
+        {
+            Stage1();
+            Sprites.levelCount = 3000;
+            Sprites.enemyList.Clear();
+        }
+
+        /// <summary>
+        /// An enemy put in play; an unknown type stands still with the health given.
+        /// </summary>
+        public Enemy Target(string type, Vector2 position, int health)
+        {
+            Enemy enemy = new Enemy(Game.Content.Load<Texture2D>("images\\enemy\\e7"),
+                Game.Content.Load<Texture2D>("images\\other\\o6"), position, new Point(40, 40), 0,
+                new Point(0, 0), new Point(1, 1), Vector2.Zero, 100, "hitSound", 0, health, type);
+            Sprites.enemyList.Add(enemy);
+            return enemy;
+        }
+
+        /// <summary>
+        /// The text a private TextField of GameMenu shows.
+        /// </summary>
+        public string MenuText(string field)
+        {
+            object textField = typeof(GameMenu).GetField(field, BindingFlags.NonPublic | BindingFlags.Instance)
+                .GetValue(Game.gameMenu);
+            return ((TextField)textField).text;
         }
 
         public void Dispose()
