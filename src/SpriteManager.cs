@@ -502,7 +502,7 @@ namespace Prognosis
                 explosion.Update(gameTime, clientBounds);
             explosionList.RemoveAll(explosion => explosion.removeMe);
 
-            if (boss1Dead || boss2Dead || boss3Dead)
+            if (currentLevel == 1 ? boss1Dead : currentLevel == 2 ? boss2Dead : boss3Dead)
             {
                 endLevelCount++;
                 if (endLevelCount == endLevelTime)

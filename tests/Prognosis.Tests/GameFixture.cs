@@ -43,6 +43,8 @@ namespace Prognosis.Tests
         public void Frame(params Keys[] keys)
         {
             setKeys.Invoke(null, new object[] { new List<Keys>(keys) });
+            // Game.Tick does this before Update: finished sounds go back to the pool.
+            FrameworkDispatcher.Update();
             update.Invoke(Game, new object[] { gameTime });
             draw.Invoke(Game, new object[] { gameTime });
         }
@@ -106,6 +108,27 @@ namespace Prognosis.Tests
             Stage1();
             Sprites.levelCount = 3000;
             Sprites.enemyList.Clear();
+        }
+
+        /// <summary>
+        /// Brings the current stage's boss in, as its schedule does at frame 2400.
+        /// </summary>
+        public Boss Boss()
+        {
+            Sprites.levelCount = 2399;
+            Frame();
+            return Sprites.boss;
+        }
+
+        /// <summary>
+        /// Destroys the boss's vulnerable parts and waits out the level-end delay.
+        /// </summary>
+        public void KillBoss()
+        {
+            foreach (Bosspart part in Sprites.boss.bpList)
+                if (part.vulnerable)
+                    part.healthValue = 0;
+            Frames(180);
         }
 
         /// <summary>
