@@ -465,6 +465,9 @@ namespace Prognosis
                 return;
             Rectangle clientBounds = Game.Window.ClientBounds;
 
+            // A stage starts with nothing left over from the one before.
+            if (levelCount == 0)
+                clearPlay();
             levelCount++;
             spawnSchedule();
             tutorialOn = currentLevel == 1;
