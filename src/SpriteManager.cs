@@ -69,7 +69,10 @@ namespace Prognosis
 
         const float enemyBulletDamage = 5f;
 
-        // Each entry: the frame it comes at, the enemy type and its height. BOSS ends the stage.
+        // Each entry: the frame it comes at, the enemy type and its height. The entries of the
+        // first round come again each round, 25 lower, for three rounds; BOSS ends the stage.
+        const int scheduleRounds = 3;
+        const int roundLength = 2400;
         string[] scheduleLevel1 =
         {
             "60 WORM1 120", "90 WORM1 140", "120 WORM1 160", "240 BLOB 300", "360 WORM2 400",
@@ -77,7 +80,7 @@ namespace Prognosis
             "900 BLOB 450", "960 EYE 300", "1080 FETUS 220", "1200 WORM1 80", "1230 WORM1 100",
             "1260 WORM1 120", "1380 SPITTER1 420", "1500 TOOTH1 150", "1620 BLOB 100", "1680 EYE 400",
             "1800 FETUS 350", "1920 WORM2 200", "1950 WORM2 250", "2040 SPITTER1 250",
-            "2160 TOOTH1 300", "2400 BOSS 0"
+            "2160 TOOTH1 300", "7200 BOSS 0"
         };
         string[] scheduleLevel2 =
         {
@@ -85,7 +88,7 @@ namespace Prognosis
             "380 BONEHEADBRAIN 150", "600 LASER1 30", "780 EXPLODINGCELL 300", "900 BIGFLESH1 200",
             "1080 CROSSHAIR 100", "1200 SPITTER2 400", "1320 LASER2 300", "1500 EYE 150",
             "1620 EXPLODINGCELL 100", "1800 BONEHEADBRAIN 350", "1980 BIGFLESH1 380",
-            "2100 CROSSHAIR 450", "2400 BOSS 0"
+            "2100 CROSSHAIR 450", "7200 BOSS 0"
         };
         string[] scheduleLevel3 =
         {
@@ -93,7 +96,7 @@ namespace Prognosis
             "540 BONEHEADSHIELD 300", "560 BONEHEADBRAIN 200", "780 EXPLODINGCELL 250",
             "900 LASER2 30", "1020 BIGFLESH1 100", "1200 FETUS 300", "1320 TOOTH1 200",
             "1440 CROSSHAIR 80", "1560 EXPLODINGCELL 420", "1800 BONEHEADSHIELD 150",
-            "2100 BIGFLESH1 300", "2400 BOSS 0"
+            "2100 BIGFLESH1 300", "7200 BOSS 0"
         };
 
         // Obstacle maps over the play area, one 40-pixel cell a character; # is an obstacle.
@@ -288,8 +291,10 @@ namespace Prognosis
             foreach (string entry in schedule)
             {
                 string[] parts = entry.Split(' ');
-                if (int.Parse(parts[0]) == levelCount)
-                    spawnEnemy(parts[1], int.Parse(parts[2]));
+                int frame = int.Parse(parts[0]);
+                int round = frame < roundLength ? (levelCount - frame) / roundLength : 0;
+                if (round < scheduleRounds && frame + round * roundLength == levelCount)
+                    spawnEnemy(parts[1], int.Parse(parts[2]) + round * 25);
             }
         }
 

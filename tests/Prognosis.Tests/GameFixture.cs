@@ -106,16 +106,16 @@ namespace Prognosis.Tests
         public void QuietStage()
         {
             Stage1();
-            Sprites.levelCount = 3000;
+            Sprites.levelCount = 8000;
             Sprites.enemyList.Clear();
         }
 
         /// <summary>
-        /// Brings the current stage's boss in, as its schedule does at frame 2400.
+        /// Brings the current stage's boss in, as its schedule does at frame 7200.
         /// </summary>
         public Boss Boss()
         {
-            Sprites.levelCount = 2399;
+            Sprites.levelCount = 7199;
             Frame();
             return Sprites.boss;
         }

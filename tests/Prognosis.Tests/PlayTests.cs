@@ -17,21 +17,22 @@ namespace Prognosis.Tests
         }
 
         [Fact]
-        public void StageOneBringsEachOfItsEnemyTypesAndTheyShoot()
+        public void StageOneBringsEachOfItsEnemyTypesAndTheyShootAndThreeQuartersOfThemGiveALevel()
         {
             game.Stage1();
-            HashSet<string> seen = new HashSet<string>();
+            HashSet<Enemy> brought = new HashSet<Enemy>();
             bool shot = false;
-            for (int i = 0; i < 2300; i++)
+            for (int i = 0; i < 7300 && game.Sprites.boss == null; i++)
             {
                 game.Player.healthValue = game.Player.maxHealthValue;
                 game.Frame();
-                foreach (Enemy enemy in game.Sprites.enemyList)
-                    seen.Add(enemy.enemyType);
+                brought.UnionWith(game.Sprites.enemyList);
                 shot |= game.Sprites.enemyBulletList.Count > 0;
             }
+            Assert.Equal(7200, game.Sprites.levelCount);
             Assert.Equal(new[] { "BLOB", "EYE", "FETUS", "SPITTER1", "TOOTH1", "WORM1", "WORM2" },
-                seen.OrderBy(type => type));
+                brought.Select(enemy => enemy.enemyType).Distinct().OrderBy(type => type));
+            Assert.True(brought.Sum(enemy => enemy.xpValue) * 3 / 4 >= game.Player.nextLevelAt);
             Assert.True(shot);
             Assert.True(game.Sprites.tutorialOn);
         }

@@ -17,7 +17,7 @@ namespace Prognosis.Tests
         }
 
         /// <summary>
-        /// Plays the stage that the level-end screen leads to, up to its boss, and names the
+        /// Plays the first round of the stage that the level-end screen leads to, and names the
         /// enemy types it brought.
         /// </summary>
         HashSet<string> playNextStage(string[] map, float bgSpeed)
