@@ -87,12 +87,11 @@ namespace Prognosis
         }
 
         /// <summary>
-        /// The flag is cleared straight away, so nothing reading it between calls sees true.
+        /// Raises the bullet request flag.
         /// </summary>
         public void attack()
         {
             createEnemyBullet = true;
-            createEnemyBullet = false;
         }
 
         /// <summary>

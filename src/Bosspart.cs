@@ -203,7 +203,6 @@ namespace Prognosis
         public void attack()
         {
             createEnemyBullet = true;
-            createEnemyBullet = false;
         }
         public void Update(GameTime gameTime, Rectangle clientBounds, UserControlledSprite Player)
         {

@@ -252,13 +252,11 @@ namespace Prognosis
         }
 
         /// <summary>
-        /// The flag is cleared right after it is set, so a caller never sees it true after this
-        /// returns.
+        /// Raises the bullet request; SpriteManager spawns the bullet and clears it.
         /// </summary>
         public void attack()
         {
             createEnemyBullet = true;
-            createEnemyBullet = false;
         }
 
         /// <summary>

@@ -989,7 +989,7 @@ namespace Prognosis
             // The cast truncates toward zero; for example, 37.9 health shows as 37.
             healthVal = (int)player.healthValue;
 
-            if (healthVal < 1 && healthVal > 0)
+            if (player.healthValue < 1 && player.healthValue > 0)
                 healthVal = 1;
 
             energyVal = (int)player.energy;

@@ -715,9 +715,9 @@ namespace Prognosis
             if (!bbReadyToShoot)
             {
                 bbShootCount++;
-                // Equality test: if bbFireRate drops below a count already reached, the counter
-                // runs past it and never resets. The same holds for ptFireRate.
-                if (bbShootCount == bbFireRate)
+                // At or past the rate: a skill raised mid-cooldown lowers the rate below a count
+                // already reached. The same holds for ptFireRate.
+                if (bbShootCount >= bbFireRate)
                 {
                     bbShootCount = 0;
                     bbReadyToShoot = true;
@@ -726,7 +726,7 @@ namespace Prognosis
             if (!ptReadyToShoot)
             {
                 ptShootCount++;
-                if (ptShootCount == ptFireRate)
+                if (ptShootCount >= ptFireRate)
                 {
                     ptShootCount = 0;
                     ptReadyToShoot = true;

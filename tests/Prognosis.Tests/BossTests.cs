@@ -26,6 +26,7 @@ namespace Prognosis.Tests
             Boss boss = game.Boss();
             Assert.Equal(new[] { "Boss1 Body", "Boss1 Head", "Boss1 Spitter", "Boss1 Eye" }, parts(boss));
             Bosspart head = boss.bpList[1];
+            Assert.Equal(1000, head.healthValue);
             bool shot = false;
             for (int i = 0; i < 520; i++)
             {

@@ -97,6 +97,27 @@ namespace Prognosis.Tests
             Assert.Equal(0, game.Player.skillPoints);
             game.Press(Keys.Tab);
             Assert.Equal(Game1.GameState.InGame, game.Game.currentGameState);
+
+            // Weapons raised while their cooldowns are past the new, shorter rates still fire.
+            game.Press(Keys.E);
+            game.Press(Keys.W);
+            game.Press(Keys.Tab);
+            game.Player.bbShootCount = 17;
+            game.Player.ptShootCount = 49;
+            game.Player.skillPoints = 2;
+            game.Press(Keys.Up);
+            game.Press(Keys.Space);
+            game.Press(Keys.Down);
+            game.Press(Keys.Down);
+            game.Press(Keys.Space);
+            Assert.Equal(2, game.Player.bulletsLevel);
+            Assert.Equal(2, game.Player.poisonTeethLevel);
+            game.Sprites.boneBulletList.Clear();
+            game.Sprites.poisonBulletList.Clear();
+            game.Press(Keys.Tab);
+            game.Frames(5);
+            Assert.NotEmpty(game.Sprites.boneBulletList);
+            Assert.NotEmpty(game.Sprites.poisonBulletList);
         }
     }
 }
