@@ -113,7 +113,7 @@ namespace Prognosis
         public override void Draw(GameTime gameTime, SpriteBatch spriteBatch)
         {
             spriteBatch.Draw(textureImage, position,
-                new Rectangle?(currentFrameRect), Color.White * noiseStrength, 0f, new Vector2(0f, 0f), 1f, SpriteEffects.None, 0);
+                currentFrameRect, Color.White * noiseStrength, 0f, new Vector2(0f, 0f), 1f, SpriteEffects.None, 0);
         }
 
 

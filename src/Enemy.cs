@@ -273,11 +273,9 @@ namespace Prognosis
         public float distanceBetween(Vector2 a, Vector2 b)
         {
             // math to find the distance. ignoring the Z axis:
-            float xDist = (float)(a.X - b.X);
-            float yDist = (float)(a.Y - b.Y);
-            float dist = (float)Math.Sqrt(xDist * xDist + yDist * yDist);
-
-            return dist;
+            float xDist = a.X - b.X;
+            float yDist = a.Y - b.Y;
+            return (float)Math.Sqrt(xDist * xDist + yDist * yDist);
         }
 
         public void Update(GameTime gameTime, Rectangle clientBounds, UserControlledSprite Player)

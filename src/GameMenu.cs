@@ -257,10 +257,10 @@ namespace Prognosis
             newState = Keyboard.GetState();
             player = ((Game1)Game).GetPlayer();    
             spriteBatch = new SpriteBatch(Game.GraphicsDevice);
-            scoreFont = ((Game1)Game).Content.Load<SpriteFont>("fonts\\score");
-            mainFont = ((Game1)Game).Content.Load<SpriteFont>("fonts\\MainFont");
-            titleFont = ((Game1)Game).Content.Load<SpriteFont>("fonts\\titleFont");
-            messageFont = ((Game1)Game).Content.Load<SpriteFont>("fonts\\messageFont");
+            scoreFont = Game.Content.Load<SpriteFont>("fonts\\score");
+            mainFont = Game.Content.Load<SpriteFont>("fonts\\MainFont");
+            titleFont = Game.Content.Load<SpriteFont>("fonts\\titleFont");
+            messageFont = Game.Content.Load<SpriteFont>("fonts\\messageFont");
             
             playBut = new IntElement(Game.Content.Load<Texture2D>("images\\interface\\i8"), new Vector2(150, 130),
             new Point(220, 65), 0, new Point(0, 0),

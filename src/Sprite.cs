@@ -242,7 +242,7 @@ namespace Prognosis
         public virtual void Draw(GameTime gameTime, SpriteBatch spriteBatch)
         {
             spriteBatch.Draw(textureImage, position,
-                new Rectangle?(currentFrameRect), Color.White, 0f, _origin, 1f, SpriteEffects.None, 0);
+                currentFrameRect, Color.White, 0f, _origin, 1f, SpriteEffects.None, 0);
         }
 
         #endregion

@@ -799,8 +799,7 @@ namespace Prognosis
                 levelUp();
             }
             // Scales progress to a bar 730 pixels wide. For example, 1000 of 2000 xp gives 365.
-            float xpForBarFloat = (float)xp / nextLevelAt * 730;
-            xpForBar = (int)Math.Ceiling(xpForBarFloat);
+            xpForBar = (int)Math.Ceiling(xp / nextLevelAt * 730);
 
         }
 
