@@ -316,7 +316,7 @@ namespace Prognosis
                         ++currentFrame.X;
                         // Wraps the column so the animation loops across the sheet width.
                         if (currentFrame.X >= sheetSize.X)
-                            currentFrame.X = 0; ;
+                            currentFrame.X = 0;
                     }
                     break;
 
@@ -331,7 +331,7 @@ namespace Prognosis
                         timeSinceLastFrame = 0;
                         ++currentFrame.X;
                         if (currentFrame.X >= sheetSize.X)
-                            currentFrame.X = 0; ;
+                            currentFrame.X = 0;
                     }
                     break;
                 case "BLOB":

@@ -2,7 +2,6 @@ namespace Prognosis
 {
     using Microsoft.Xna.Framework;
     using Microsoft.Xna.Framework.Audio;
-    using Microsoft.Xna.Framework.Audio;
     using Microsoft.Xna.Framework.Graphics;
     using Microsoft.Xna.Framework.Input;
     using System;
@@ -926,7 +925,7 @@ namespace Prognosis
             player.benign = tempBenign;
             player.damageModifier = tempDamMod;
             player.energyDrainModifier = tempEnergyDrain;
-            player.energyRegenRate = tempEnergyRegen;;
+            player.energyRegenRate = tempEnergyRegen;
             player.maxHealthValue = tempMaxHealth;
             player.skillPoints = tempSkillPoints;
             player.maxEnergyValue = tempMaxEnergy;

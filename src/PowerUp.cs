@@ -17,9 +17,9 @@ namespace Prognosis
         public bool removeMe = false;
         private float center_y;
         /// <summary>
-        /// radius is the bob amplitude in pixels (10).
+        /// radius is the bob amplitude in pixels.
         /// </summary>
-        private float angle = 1f, radius = 8f * 1.25f;
+        private float angle = 1f, radius = 10f;
 
         #region Constructor
 
