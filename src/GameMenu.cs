@@ -207,7 +207,7 @@ namespace Prognosis
         private List<TextField> mainMenuList2 = new List<TextField>();
         private TextField cr_main;
         private TextField cr_main2;
-        private TextField cr_blank;
+        private TextField cr_castTitle;
         private TextField cr_cast;
         private TextField cr_endMessage;
         private TextField cr_thanksTitle;
@@ -660,8 +660,8 @@ namespace Prognosis
             cr_main2 = new TextField("a game by dradera", new Vector2(70, 750), messageFont);
             cr_main2.isPlainText = true;
 
-            cr_blank = new TextField("CAST", new Vector2(70, 900), scoreFont);
-            cr_blank.isPlainText = true;
+            cr_castTitle = new TextField("CAST", new Vector2(70, 900), scoreFont);
+            cr_castTitle.isPlainText = true;
 
             cr_cast = new TextField("lump\nworms\nseeker b(l)ob\npiercing squid\nspitter\nunborn\nbonehead\nflesh mound\nthe screamer\ncellular nightmare\nthe heart\nteeth spawner\nthe mother\n", new Vector2(70, 930), scoreFont);
             cr_cast.isPlainText = true;
@@ -676,7 +676,7 @@ namespace Prognosis
             cr_endMessage.isPlainText = true;
             creditsList.Add(cr_main);
             creditsList.Add(cr_main2);
-            creditsList.Add(cr_blank);
+            creditsList.Add(cr_castTitle);
             creditsList.Add(cr_cast);
             creditsList.Add(cr_thanksTitle);
             creditsList.Add(cr_thanks);
